@@ -199,7 +199,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     {
                         System.Collections.Generic.List<ProtoModels.OwnedItemDAO> list = tmp2;
                         ProtoBuf.SubItemToken tmp6 = ProtoBuf.ProtoReader.StartSubItem(source);
-                        ProtoModels.OwnedItemDAO tmp5 = Read(null, source);
+                        ProtoModels.OwnedItemDAO tmp5 = Read(((ProtoModels.OwnedItemDAO)(null)), source);
                         ProtoBuf.ProtoReader.EndSubItem(tmp6, source);
                         list.Add(tmp5);
                     }

@@ -1,0 +1,7 @@
+namespace ProtoModels
+{
+    public class OwnedItemsDAO
+    {
+        public System.Collections.Generic.List<OwnedItemDAO> ownedItems;
+    }
+}
