@@ -119,13 +119,12 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         obj = new ProtoModels.OwnedItemDAO();
                         ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    ProtoModels.OwnedItemDAO typedObj2 = obj;
-                    string valueToSet3 = source.ReadString();
+                    string name = source.ReadString();
                     // A null from ReadString leaves any existing name in place instead of clearing
                     // it.
-                    if ((valueToSet3 != null))
+                    if ((name != null))
                     {
-                        typedObj2.name = valueToSet3;
+                        obj.name = name;
                     }
                     continue;
                 default:
