@@ -152,10 +152,9 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoModels.OwnedItemsDAO), type);
         }
-        System.Collections.Generic.List<ProtoModels.OwnedItemDAO> tmp6 = obj.ownedItems;
-        if ((tmp6 != null))
+        System.Collections.Generic.List<ProtoModels.OwnedItemDAO> list = obj.ownedItems;
+        if ((list != null))
         {
-            System.Collections.Generic.List<ProtoModels.OwnedItemDAO> list = tmp6;
             // Each item is written as its own length-prefixed field 1. An empty list writes
             // nothing and reads back as null, not as an empty list. A null element in the list
             // fails at GetType in the item writer.
