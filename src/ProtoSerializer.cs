@@ -181,35 +181,29 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         obj = new ProtoModels.OwnedItemsDAO();
                         ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    ProtoModels.OwnedItemsDAO typedObj2 = obj;
                     // When the target already has a list, items are appended to it rather than
                     // replacing it, so reading into an existing object merges the two lists.
-                    System.Collections.Generic.List<ProtoModels.OwnedItemDAO> tmp2 = typedObj2.ownedItems;
-                    System.Collections.Generic.List<ProtoModels.OwnedItemDAO> list4 = tmp2;
-                    if ((tmp2 == null))
+                    System.Collections.Generic.List<ProtoModels.OwnedItemDAO> list = obj.ownedItems;
+                    System.Collections.Generic.List<ProtoModels.OwnedItemDAO> existingList = list;
+                    if ((list == null))
                     {
-                        tmp2 = new System.Collections.Generic.List<ProtoModels.OwnedItemDAO>();
+                        list = new System.Collections.Generic.List<ProtoModels.OwnedItemDAO>();
                     }
                     // All consecutive field-1 headers are read in one pass. For example, three
                     // items in a row fill the list before the switch runs again.
-                    int num3 = source.FieldNumber;
                     do
                     {
-                        System.Collections.Generic.List<ProtoModels.OwnedItemDAO> list = tmp2;
-                        ProtoBuf.SubItemToken tmp6 = ProtoBuf.ProtoReader.StartSubItem(source);
-                        ProtoModels.OwnedItemDAO tmp5 = Read(((ProtoModels.OwnedItemDAO)(null)), source);
-                        ProtoBuf.ProtoReader.EndSubItem(tmp6, source);
-                        list.Add(tmp5);
+                        ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
+                        ProtoModels.OwnedItemDAO item = Read(((ProtoModels.OwnedItemDAO)(null)), source);
+                        ProtoBuf.ProtoReader.EndSubItem(token, source);
+                        list.Add(item);
                     }
-                    while (source.TryReadFieldHeader(num3));
+                    while (source.TryReadFieldHeader(fieldNumber));
                     // If the list was reused, it was already updated in place and needs no
                     // reassignment. Only a newly created list is stored back.
-                    System.Collections.Generic.List<ProtoModels.OwnedItemDAO> tmp8 = ((list4 == tmp2)
-                                ? null
-                                : tmp2);
-                    if ((tmp8 != null))
+                    if ((existingList != list))
                     {
-                        typedObj2.ownedItems = tmp8;
+                        obj.ownedItems = list;
                     }
                     continue;
                 default:
